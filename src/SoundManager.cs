@@ -85,11 +85,48 @@ public class SoundManager : Singleton<SoundManager>
 		SE_MOUSE = 23
 	};
 
-	[SerializeField]
-	BGM[] bgm_list;
+	// Indexes into bgm_list/se_list, as SEID's are; each takes the number other scripts play for
+	// the same event, and an event with no such number has an index of its own.
+	public enum BGM{
+		Main = 0
+	};
+
+	public enum BGMState{
+		Main = 0
+	};
+
+	public enum SE{
+		Clear = 0,
+		Error = 3,
+		LockOpen = 4,
+		ItemGet = 7,
+		Move = 11,
+		Sheets = 11,
+		DeskOpen = 13,
+		Bomb = 14
+	};
+
+	public enum SEState{
+		Back = 0,
+		UpScreen = 1,
+		Error = 3,
+		GetItem = 7,
+		KeyLock = 15,
+		dmgPipe = 21,
+		LampOn = 22,
+		BombSetting = 24,
+		CalenderOut = 25,
+		KanshuClearMoveEnd = 27,
+		BombTimerSet = 28,
+		BombTimerEnd = 29,
+		BombExplosion = 30
+	};
 
 	[SerializeField]
-	SE[] se_list;
+	global::BGM[] bgm_list;
+
+	[SerializeField]
+	global::SE[] se_list;
 	
 	AudioSource bgm_source;
 	/// <summary>
@@ -118,14 +155,14 @@ public class SoundManager : Singleton<SoundManager>
 			se_source [i] = gameObject.AddComponent<AudioSource> ();
 		}
 
-		foreach (BGM bgm in bgm_list){
+		foreach (global::BGM bgm in bgm_list){
 			if (bgm.Clip != null) {
 				// Every loaded clip is set to volume 1 here, replacing the inspector value.
 				bgm.Volume = 1f;
 			}
 		}
 		
-		foreach (SE se in se_list) {
+		foreach (global::SE se in se_list) {
 			if (se.Clip != null) {
 				se.Volume = 1f;
 			}
@@ -141,14 +178,14 @@ public class SoundManager : Singleton<SoundManager>
 	void Update () {
 		// Volumes are pushed to the sources every frame, so changing Volume takes effect on the
 		// next Update.
-		foreach (BGM bgm in bgm_list){
+		foreach (global::BGM bgm in bgm_list){
 			if(bgm_source.clip == bgm.Clip){
 				bgm_source.volume = bgm.Volume;
 				break;
 			}
 		}
 		
-		foreach (SE se in se_list) {
+		foreach (global::SE se in se_list) {
 			foreach (AudioSource source in se_source) {
 				if(source.clip == se.Clip) {
 					source.volume = se.Volume;
@@ -164,7 +201,7 @@ public class SoundManager : Singleton<SoundManager>
 			return;
 		}
 		
-		foreach (BGM bgm in bgm_list) {
+		foreach (global::BGM bgm in bgm_list) {
 			if (bgm.Clip.name == arg_name) {
 				bgm_source.Stop ();
 				bgm_source.loop = arg_loop; //ループ
@@ -213,7 +250,7 @@ public class SoundManager : Singleton<SoundManager>
 				}
 			}
 			
-			foreach(SE se in se_list) {
+			foreach(global::SE se in se_list) {
 				if(se.Clip.name == arg_name) {
 					source.clip = se.Clip;
 					source.Play();

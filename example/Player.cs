@@ -17,13 +17,14 @@ namespace Player
 			while ((line = Console.ReadLine ()) != null) game.Do (line);
 		}
 
-		/// <summary>A new start of the player at that scene.</summary>
-		public void Start (string level)
+		/// <summary>A new start of the player at that scene; opened may change what the scene held.</summary>
+		public void Start (string level, Action opened = null)
 		{
 			Host.Reset ();
 			PlayerPrefs.Reload ();
 			Host.SceneBuilder = Scenes.Build;
 			Host.Open (level);
+			if (opened != null) opened ();
 			Host.Frame ();
 		}
 

@@ -108,6 +108,18 @@ namespace Player
 				b.ItemPush = new bool[3];
 				b.UpScreenCloseBtn = Sprite ("UpScreenCloseBtn", "close_btn", null, 600, 60, -80, true).gameObject;
 				b.Shining = Obj ("Shining", StageSet [0], 0, -200, -2);
+				// the gadgets: toilet with lever and water, desks, sheets, ceiling
+				b.leverSprite = Sprite ("Lever", "main_lever", StageSet [1], 150, 0, -2, true);
+				b.WaterSprite = Sprite ("Water", "main_water", StageSet [1], 0, -50, -2);
+				b.WaterSprite.color = new Color (1, 1, 1, 0);
+				b.ToiletCoverSprite = Sprite ("ToiletCover", "main_toilet_close", StageSet [1], 0, -100, -3, true);
+				b.DeskOpenSprite = new[] { Sprite ("Desk1", "main_desk_1", StageSet [2], -150, 45, -2, true), Sprite ("Desk2", "main_desk_2", StageSet [2], 150, 45, -2, true) };
+				b.SheetsSprite = Sprite ("Sheets", "main_sheets_nomal", StageSet [3], 0, -100, -2);
+				Sprite ("SheetsTop", "sheets_top_area", StageSet [3], 0, -50, -3, true);
+				Sprite ("SheetsBotom", "sheets_botom_area", StageSet [3], 0, -150, -3, true);
+				b.Ceiling = Sprite ("Ceiling", "main_ceiling_open", StageSet [2], 0, 400, -2).gameObject;
+				b.Ceiling.SetActive (false);
+				Sprite ("CeilingShadow", "main_ceiling_shadow", StageSet [2], 0, 400, -2, true);
 			});
 			Sprite ("NumberInputSS", "number_input_nomal", StageSet [0], 150, 0, -1);
 
@@ -157,6 +169,9 @@ namespace Player
 				}
 			});
 			Sprite ("CollectionGet", "collection_get", null, 500, 700, -90);
+			GameObject mouse = Sprite ("Mouse", "mouse", StageSet [1], 200, -300, -3, true).gameObject;
+			mouse.AddComponent<tk2dSpriteAnimator> ();
+			mouse.AddComponent<Mouse> ();
 
 			Add<StageManager> (stageManager, s => { s.StageNo = stageNo; s.NextStageNo = stageNo + 1; s.AdWebViewicon = icon; });
 		}
@@ -173,6 +188,12 @@ namespace Player
 		public tk2dSprite Item (int n, string art, GameObject parent = null, bool colliderOn = true)
 		{
 			return Sprite ("Item" + n, art, parent ?? StageSet [0], -100, -150, -3, true, colliderOn);
+		}
+
+		/// <summary>A secret item to pick up (send EscapeManager AddItem n).</summary>
+		public GameObject SecretItem ()
+		{
+			return Sprite ("SecretItem", "secret_item", StageSet [1], 200, -300, -4, true).gameObject;
 		}
 
 		public static void Code (Component manager, params int[] lastTypedFirst)

@@ -14,6 +14,9 @@ namespace Player
 			case "StageSelect": StageSelect (); break;
 			case "result": Result (); break;
 			case "1st": Stage1 (); break;
+			case "2st": Stage2 (); break;
+			case "3st": Stage3 (); break;
+			case "4st": Stage4 (); break;
 			case "AdFuture": AdFuture (); break;
 			default: Camera (); break;
 			}
@@ -112,6 +115,54 @@ namespace Player
 				m.BtnManager = room.BtnManagerObj; m.ItemManager = room.ItemManagerObj; m.EscapeManager = room.EscapeManagerObj;
 				Room.Code (m, 4, 6, 1);
 			});
+		}
+
+		static void Wire (Component m, Room room)
+		{
+			Set (m, "KeyLock", room.KeyLock); Set (m, "Door", room.DoorObj); Set (m, "StageSet", room.StageSet); Set (m, "stage_gimmic", room.Gimmic);
+			Set (m, "BtnManager", room.BtnManagerObj); Set (m, "ItemManager", room.ItemManagerObj); Set (m, "EscapeManager", room.EscapeManagerObj);
+		}
+
+		/// <summary>Stage 2: clues in two close-ups, the keypad code 2-5-8-0; the clear fades with NewFadeIn.</summary>
+		static void Stage2 ()
+		{
+			Room room = new Room (2, "men2", true);
+			room.CloseUp ("ClockUp");
+			room.CloseUp ("Left_BoardUp");
+			Add<datsugoku.men2.Manager> (room.Manager, m => { Wire (m, room); Room.Code (m, 0, 8, 5, 2); });
+		}
+
+		/// <summary>Stage 3: the memo under the sheet, its hint, and the colour lock 5-1-3.</summary>
+		static void Stage3 ()
+		{
+			Room room = new Room (3, "men3");
+			room.CloseUp ("HintUp");
+			tk2dSprite item1 = room.Item (1, "st3_memo_up", room.StageSet [3], false);
+			Add<datsugoku.men3.Manager> (room.Manager, m => {
+				Wire (m, room);
+				Room.Code (m, 0);
+				m.SheetsSprite = room.Btn.SheetsSprite;
+				m.Item1 = item1.gameObject;
+				m.NumberinputSprite = room.Btn.NumBerInputSprite;
+				m.EnterBtnSprite = room.Btn.EnterBtnSprite;
+				m.EnterBtnBaseSprite = room.Btn.EnterBtnBaseSprite;
+				for (int i = 0; i < 4; i++) m.BtnSprite [i] = Sprite ("ColorBtn" + (i + 1), "st3_tenkey_btn_0", room.KeyLock, -150 + 100 * i, 100, -2, true);
+			});
+			Sprite ("GoBtnBase", "key_ec_base", room.KeyLock, 100, -250, -2, true);
+		}
+
+		/// <summary>Stage 4: the stick, the memo behind the vent, the mouse and a secret item, the keypad code 7-3-1.</summary>
+		static void Stage4 ()
+		{
+			Room room = new Room (4, "men4");
+			room.CloseUp ("MemoUp");
+			room.Item (1, "stick_up");
+			Sprite ("Stick_s", "stick_s", room.StageSet [0], -100, -150, -2);
+			room.Item (2, "memo_up", room.StageSet [1], false);
+			Sprite ("Tsuuukikou_huta", "tsuukikou_huta_close", room.StageSet [1], -100, -150, -2);
+			room.SecretItem ();
+			room.Btn.Shining.SetActive (false);
+			Add<datsugoku.men4.Manager> (room.Manager, m => { Wire (m, room); Room.Code (m, 1, 3, 7); m.Shining = room.Btn.Shining; });
 		}
 
 		/// <summary>Between stages: the message of the saved stage, the nend view and the big banner.</summary>

@@ -100,6 +100,7 @@ public class ItemManager : MonoBehaviour
 			float ScaleRatio = 86 / MaxSize;
 			UseItemSprite [ItemEmpty].scale = new Vector3 (ScaleRatio,ScaleRatio,1.0f);
 		}
+		ItemEmpty = 0;
 		for (int Array = 0; Array < UseItemSprite.Length; Array ++) {
 			if(UseItemSprite [Array].renderer.enabled)
 			{

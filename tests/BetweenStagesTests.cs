@@ -27,7 +27,8 @@ namespace Tests
 			Assert.Contains ("(-658.0, 425.0, -12.0)", p.Show ("AdWindowBg"));
 			p.Do ("tap NendViewWaku");
 			Assert.Equal ("2st", Application.loadedLevelName);
-			Assert.Null (GameObject.Find ("Master"));
+			Assert.Equal (2, GameObject.Find ("StageManager").GetComponent<StageManager> ().StageNo);
+			Assert.Single (Host.Objects.FindAll (o => o.name == "Master"));
 			p.NoErrors ();
 		}
 

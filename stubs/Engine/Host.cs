@@ -51,7 +51,7 @@ namespace UnityEngine
 		/// <summary>Empties the world, as a new start of the player.</summary>
 		public static void Reset ()
 		{
-			foreach (GameObject g in Objects) MarkDestroyed (g);
+			foreach (GameObject g in Objects.ToList ()) MarkDestroyed (g);
 			Objects.Clear (); destroyQueue.Clear (); coroutines.Clear (); invokes.Clear (); Tickers.Clear ();
 			Errors.Clear ();
 			pendingLevel = null;
@@ -153,7 +153,7 @@ namespace UnityEngine
 		{
 			o.destroyed = true;
 			GameObject g = o as GameObject;
-			if (g == null) return;
+			if (ReferenceEquals (g, null)) return;
 			Objects.Remove (g);
 			foreach (Component c in g.components) c.destroyed = true;
 			foreach (Transform t in g.transform.children.ToList ()) MarkDestroyed (t.gameObject);

@@ -49,6 +49,9 @@ namespace Player
 				b.Toolarea = bottomBar;
 			});
 
+			Sprite ("AdWebViewMiddle_Game", "ad_middle_game", null, 320, 480, -30).gameObject.AddComponent<AdWebViewMiddle_Game> ();
+			Sprite ("AdWebViewHeaderGame", "ad_header_game", null, 320, 910, -30).gameObject.AddComponent<AdWebViewHeaderGame> ();
+
 			// the menu: the bar that opens it, Home and Select, the hint
 			tk2dSprite menuBar = Sprite ("MenuBar", "menu_bar", null, 600, 900, -20);
 			menuBar.transform.localEulerAngles = new Vector3 (0, 0, 90);

@@ -92,6 +92,8 @@ namespace Player
 			});
 			GameObject bar = Sprite ("Topbar", "select_bar", null, 320, 900, -10).gameObject;
 			Add<Selectbar> (Obj ("Selectbar"), b => b.Topbar = bar);
+			GameObject viewBar = Sprite ("SelectViewTopbar", "select_view_bar", null, 320, 900, -10).gameObject;
+			Add<galmezo.SelectView.SelectViewBar> (Obj ("SelectViewBar"), b => b.Topbar = viewBar);
 			Sprite ("Btn_title", "back_title", bar, -250, 0, -1, true).gameObject.AddComponent<Btn_title> ();
 			Sprite ("MoreBtn", "more_btn", bar, 250, 0, -1, true).gameObject.AddComponent<MoreBtn> ();
 			Add<BarManager> (Obj ("BarManager"));

@@ -45,6 +45,7 @@ namespace Tests
 			Assert.Contains ("inactive", p.Show ("PrevArrow"));
 			Assert.Contains ("NextArrow: active", p.Show ("NextArrow"));
 			Assert.Contains ("Topbar: active at (0.0, 960.0, -10.0)", p.Show ("Topbar"));
+			Assert.Contains ("SelectViewTopbar: active at (338.0, 890.0, -10.0)", p.Show ("SelectViewTopbar"));
 			p.NoErrors ();
 		}
 
@@ -75,6 +76,8 @@ namespace Tests
 			Assert.Equal ("Title", Application.loadedLevelName);
 			Assert.Null (GameObject.Find ("Master"));
 			p.NoErrors ();
+			new Play ("2st").Do ("send MenuBtn Gohomesean").NoErrors ();
+			Assert.Equal ("Title", Application.loadedLevelName);
 		}
 
 		[Fact]

@@ -411,7 +411,7 @@ public class BtnManager : MonoBehaviour
 		/// </summary>
 		private void ScaleUpStat (bool stat)
 		{
-				ScaleUp = !stat;
+            ScaleUp = !stat;
             if (!stat)
             {
                 this.BarManager.SendMessage("ScreenUpAdOff");

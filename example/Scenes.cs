@@ -119,11 +119,7 @@ namespace Player
 			Room room = new Room (1, "men1");
 			room.CloseUp ("Left_BoardUp");
 			room.Item (1, "key_up");
-			Add<datsugoku.men1.Manager> (room.Manager, m => {
-				m.KeyLock = room.KeyLock; m.Door = room.DoorObj; m.StageSet = room.StageSet; m.stage_gimmic = room.Gimmic;
-				m.BtnManager = room.BtnManagerObj; m.ItemManager = room.ItemManagerObj; m.EscapeManager = room.EscapeManagerObj;
-				Room.Code (m, 4, 6, 1);
-			});
+			Add<datsugoku.men1.Manager> (room.Manager, m => { Wire (m, room); Room.Code (m, 4, 6, 1); });
 		}
 
 		static void Wire (Component m, Room room)

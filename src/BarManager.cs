@@ -114,7 +114,8 @@ public class BarManager : MonoBehaviour {
 					AdViewBottom.transform.position = new Vector3( AdViewBottomPos.x , AdViewBottomPos.y , AdViewBottom.transform.position.z );
 		
 		
-					// Case 3 sends no DispStart to the views; it only positions them.
+					AdViewTop.SendMessage("DispStart");
+					AdViewBottom.SendMessage("DispStart");
 					AdWebViewIcon.SendMessage("AdcpcDisp");
 				
 				break;

@@ -59,7 +59,13 @@ namespace Tests
 			Assert.Equal (new Vector3 (320, 960, -5), At ("AdViewTop"));
 			Assert.Equal (new Vector3 (320, 0, -5), At ("AdViewBottom"));
 			Assert.Equal (new Vector3 (320, 200, -5), At ("BottomBar"));
-			Assert.Equal ("webViewObjectBottom: none", p.Show ("webViewObjectBottom"));
+			p.Do ("send BarManager AdOff");
+			Assert.Contains ("ad hidden", p.Show ("webViewObject"));
+			Assert.Contains ("ad hidden", p.Show ("webViewObjectBottom"));
+			p.Do ("send BarManager AdOn");
+			Assert.Contains ("ad visible", p.Show ("webViewObject"));
+			Assert.Contains ("ad visible http://ads.example/prison/footer.php", p.Show ("webViewObjectBottom"));
+			Assert.Contains ("ad visible", p.Show ("webViewObjectIcon"));
 			p.NoErrors ();
 		}
 

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -47,6 +48,20 @@ namespace Tests
 			Assert.Contains ("Topbar: active at (0.0, 960.0, -10.0)", p.Show ("Topbar"));
 			Assert.Contains ("SelectViewTopbar: active at (338.0, 890.0, -10.0)", p.Show ("SelectViewTopbar"));
 			p.NoErrors ();
+		}
+
+		[Fact]
+		public void OnATallScreenTheBarsFollowItsHeight ()
+		{
+			try {
+				Environment.SetEnvironmentVariable ("ANDROID_DISPLAY", "640x1136@320");
+				Play p = Select (0);
+				Assert.Contains ("SelectViewTopbar: active at (338.0, 981.0, -10.0)", p.Show ("SelectViewTopbar"));
+				Assert.Contains ("Topbar: active at (0.0, 1136.0, -10.0)", p.Show ("Topbar"));
+				p.NoErrors ();
+			} finally {
+				Environment.SetEnvironmentVariable ("ANDROID_DISPLAY", null);
+			}
 		}
 
 		[Fact]

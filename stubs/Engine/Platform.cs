@@ -11,8 +11,9 @@ namespace UnityEngine
 {
 	public static class Screen
 	{
-		public static int width = 640;
-		public static int height = 960;
+		/// <summary>The stand-in device's display (ANDROID_DISPLAY).</summary>
+		public static int width { get { return AndroidJavaObject.Display [0]; } }
+		public static int height { get { return AndroidJavaObject.Display [1]; } }
 	}
 
 	/// <summary>Orthographic, one world unit to one pixel: x and y map one to one.</summary>
@@ -159,7 +160,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>The stand-in device: its display metrics come from ANDROID_DISPLAY ("width x height @ dpi"),
-	/// by default a 640 x 960 phone at 320 dpi.</summary>
+	/// by default a 640 x 960 phone at 320 dpi; its installed packages from ANDROID_PACKAGES (names
+	/// separated by commas, none by default).</summary>
 	public class AndroidJavaObject
 	{
 		protected readonly string className;
@@ -172,6 +174,10 @@ namespace UnityEngine
 				string spec = Environment.GetEnvironmentVariable ("ANDROID_DISPLAY") ?? "640x960@320";
 				return spec.Split ('x', '@').Select (int.Parse).ToArray ();
 			}
+		}
+
+		public static string[] Packages {
+			get { return (Environment.GetEnvironmentVariable ("ANDROID_PACKAGES") ?? "").Split (',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries); }
 		}
 
 		public T Get<T> (string field) { return (T)Convert.ChangeType (fields [field], typeof (T)); }

@@ -74,10 +74,10 @@ public class AdsImobileWall : AdViewBase
 	public void Disp () { SetVisibility (true); }
 }
 
-/// <summary>The stand-in device has no other app installed.</summary>
+/// <summary>Answers from the stand-in device's installed packages (ANDROID_PACKAGES).</summary>
 public class InstallCheckPlugin : MonoBehaviour
 {
-	public bool isInstalled (string package) { return false; }
+	public bool isInstalled (string package) { return Array.IndexOf (AndroidJavaObject.Packages, package) >= 0; }
 }
 
 public class NativeAlertObject

@@ -72,7 +72,6 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		/// <summary>The player may fix the seed (PRISON_SEED) so that a run can be repeated.</summary>
 		public static System.Random Source = new System.Random ();
 		public static float Range (float min, float max) { return min + (float)Source.NextDouble () * (max - min); }
 		public static int Range (int min, int max) { return max <= min ? min : Source.Next (min, max); }

@@ -111,19 +111,16 @@ namespace Tests
 		[Fact]
 		public void TheDeviceGivesTheDensityAndTheKind ()
 		{
-			try {
-				new Play ("Title");
-				Assert.Equal (320, PlayerPrefs.GetInt ("Dpi"));
-				Assert.Equal (0.5f, PlayerPrefs.GetFloat ("DpiRatio"));
-				Assert.Equal (2f, PlayerPrefs.GetFloat ("WebDpiRatio"));
-				Assert.Equal ("Mobile", PlayerPrefs.GetString ("Device"));
-				Environment.SetEnvironmentVariable ("ANDROID_DISPLAY", "1600x2560@240");
+			new Play ("Title");
+			Assert.Equal (320, PlayerPrefs.GetInt ("Dpi"));
+			Assert.Equal (0.5f, PlayerPrefs.GetFloat ("DpiRatio"));
+			Assert.Equal (2f, PlayerPrefs.GetFloat ("WebDpiRatio"));
+			Assert.Equal ("Mobile", PlayerPrefs.GetString ("Device"));
+			Play.With ("ANDROID_DISPLAY", "1600x2560@240", () => {
 				new Play ("Title").NoErrors ();
 				Assert.Equal (1.5f, PlayerPrefs.GetFloat ("WebDpiRatio"));
 				Assert.Equal ("Tablet", PlayerPrefs.GetString ("Device"));
-			} finally {
-				Environment.SetEnvironmentVariable ("ANDROID_DISPLAY", null);
-			}
+			});
 		}
 
 		[Fact]

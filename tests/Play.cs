@@ -59,6 +59,17 @@ namespace Tests
 			game.Start (level, opened);
 		}
 
+		/// <summary>Runs with a setting of the stand-in device (ANDROID_DISPLAY, ANDROID_PACKAGES), then clears it.</summary>
+		public static void With (string variable, string value, Action run)
+		{
+			try {
+				Environment.SetEnvironmentVariable (variable, value);
+				run ();
+			} finally {
+				Environment.SetEnvironmentVariable (variable, null);
+			}
+		}
+
 		public Play Do (params string[] lines)
 		{
 			foreach (string line in lines) game.Do (line);

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -53,15 +52,12 @@ namespace Tests
 		[Fact]
 		public void OnATallScreenTheBarsFollowItsHeight ()
 		{
-			try {
-				Environment.SetEnvironmentVariable ("ANDROID_DISPLAY", "640x1136@320");
+			Play.With ("ANDROID_DISPLAY", "640x1136@320", () => {
 				Play p = Select (0);
 				Assert.Contains ("SelectViewTopbar: active at (338.0, 981.0, -10.0)", p.Show ("SelectViewTopbar"));
 				Assert.Contains ("Topbar: active at (0.0, 1136.0, -10.0)", p.Show ("Topbar"));
 				p.NoErrors ();
-			} finally {
-				Environment.SetEnvironmentVariable ("ANDROID_DISPLAY", null);
-			}
+			});
 		}
 
 		[Fact]

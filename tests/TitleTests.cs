@@ -1,4 +1,3 @@
-using System;
 using System.Net;
 using System.Net.Http;
 using UnityEngine;
@@ -67,14 +66,11 @@ namespace Tests
 			Assert.Contains ("ad hidden", p.Show ("webViewObjectAdView"));
 			Assert.Contains ("ad visible", p.Show ("AdNendIcon"));
 			p.NoErrors ();
-			try {
-				Environment.SetEnvironmentVariable ("ANDROID_PACKAGES", "com.example.other");
+			Play.With ("ANDROID_PACKAGES", "com.example.other", () => {
 				p = new Play ("Title", () => Play.Settings (actadrate: "10")).Do ("wait 0.4");
 				Assert.Equal ("webViewObjectAdView: none", p.Show ("webViewObjectAdView"));
 				Assert.Contains ("already installed", p.Log.ToString ());
-			} finally {
-				Environment.SetEnvironmentVariable ("ANDROID_PACKAGES", null);
-			}
+			});
 		}
 
 		[Fact]

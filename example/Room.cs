@@ -34,7 +34,7 @@ namespace Player
 			wall.AddComponent<AdsImobileWall> ();
 			tk2dSprite iconBase = Sprite ("WebIconBase", "icon_base", null, 560, 900, -5);
 			GameObject icon = Sprite ("AdWebViewIcon", "icon_area", null, 560, 900, -5).gameObject;
-			Add<AdWebViewIcon> (icon, a => a.WebIconBase = iconBase);
+			Add<AdWebViewIcon> (icon, a => { a.WebIconBase = iconBase; a.UrlIcon = "http://ads.example/prison/icon.php"; });
 			tk2dSprite top = Sprite ("AdViewTop", "ad_top", null, -1000, 0, -5);
 			Add<AdHeaderBanner> (top.gameObject, a => a.AdView_Sprite = top);
 			tk2dSprite bottom = Sprite ("AdViewBottom", "ad_bottom", null, -1000, 0, -5);

@@ -44,6 +44,8 @@ public class AdWebViewIcon : MonoBehaviour
 				                              (int)Screen.height - (int)Camera.main.WorldToScreenPoint (new Vector3 (0, WebIconBase.renderer.bounds.max.y, 0)).y,
 				                              (int)Screen.width - (int)Camera.main.WorldToScreenPoint (new Vector3 (WebIconBase.renderer.bounds.max.x, 0, 0)).x,
 				                              (int)Camera.main.WorldToScreenPoint (new Vector3 (0, WebIconBase.renderer.bounds.min.y, 0)).y);
+				webViewObjectIcon.LoadURLWithData (UrlIcon);
+				webViewObjectIcon.SetVisibility (true);
 			}
 
 	}

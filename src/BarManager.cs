@@ -38,6 +38,7 @@ public class BarManager : MonoBehaviour {
 	NendAdIcon nendadicon2 = null;	
 		
 	void Awake(){
+			tool_margin = PlayerPrefs.GetFloat("toolPos");
 			// In these two scenes the nend fields stay null and no layout runs. The Show and Hide
 			// handlers below must not be messaged there.
 			if (Application.loadedLevelName != "AdFuture" && Application.loadedLevelName != "StageSelect")
@@ -48,14 +49,11 @@ public class BarManager : MonoBehaviour {
 				nendadicon = GameObject.Find("AdNendIcon").GetComponent("NendAdIcon") as NendAdIcon;
 				nendadicon2 = GameObject.Find("AdNendIcon2").GetComponent("NendAdIcon") as NendAdIcon;
 				
-				// This runs in Awake, before Start loads "toolPos", so layout uses tool_margin's
-				// inspector value.
 				AdGo();
 			}
 	}
 		
 	void Start(){
-		tool_margin = PlayerPrefs.GetFloat("toolPos");
 	}
 
 		
@@ -91,7 +89,7 @@ public class BarManager : MonoBehaviour {
 				case 2: //ウェブ下部広告
 					// Lifts the bar above the bottom ad by the ad's height, plus tool_margin.
 					BottomPos = Camera.main.ScreenToWorldPoint( new Vector3( Screen.width*0.5f , BottomPos_y, 0 ) );
-					BottomBar.transform.position = new Vector3( BottomPos.x , BottomPos.y +  tool_margin , BottomBar.transform.position.z );
+					BottomBar.transform.position = new Vector3( BottomPos.x , BottomPos_y +  tool_margin , BottomBar.transform.position.z );
 					
 		
 					AdViewBottomPos  = Camera.main.ScreenToWorldPoint( new Vector3( Screen.width*0.5f , 0 , 0) );

@@ -251,7 +251,7 @@ public class BtnManager : MonoBehaviour
 		}
 
 		/// <summary>
-		/// The lever's collider stays off for the whole 4 s flush so it cannot be started again
+		/// The lever's collider stays off for the whole 5 s flush so it cannot be started again
 		/// midway.
 		/// </summary>
 		private IEnumerator Toiletwash ()
@@ -267,7 +267,7 @@ public class BtnManager : MonoBehaviour
 						;
 				}));
 
-				yield return new WaitForSeconds (1f);
+				yield return new WaitForSeconds (2f);
 				leverSprite.transform.localEulerAngles = new Vector3 (0, 0, 0);
 				leverSprite.collider.enabled = true;
 		}

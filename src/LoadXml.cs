@@ -39,6 +39,7 @@ public class LoadXml : MonoBehaviour {
 		if(System.DateTime.Compare(System.DateTime.Now.AddMinutes(updateRag),System.DateTime.Parse(PlayerPrefs.GetString("getSettingXmlTime","01/01/2000 00:00:00")))<0)
 		{
 			Debug.Log(" LoadXml:dont update");
+			return;
 		}
 		else{
 			Debug.Log("LoadXml:start update");

@@ -13,10 +13,10 @@ public class ResultManager : MonoBehaviour {
     public int ItemGetCnt;
 
     void Start() {
-        PlayerPrefs.GetInt("GetItemCnt");
+        int SavedCnt = PlayerPrefs.GetInt("GetItemCnt");
 
-        // Checks the Inspector value of ItemGetCnt before the loop below adds to it.
-        if (ItemGetCnt == 10) {
+        // Checks the count saved by the last count, before the loop below counts again.
+        if (SavedCnt == 10) {
             PlayerPrefs.SetInt("Girl10", 1);
             PlayerPrefs.SetInt("Girl11", 1);
             PlayerPrefs.SetInt("Girl12", 1);

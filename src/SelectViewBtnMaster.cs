@@ -11,10 +11,11 @@ public class SelectViewBtnMaster : MonoBehaviour {
 
 	public int SelectStageNum = 0;
 
+	float StartX;
 
 	// Use this for initialization
 	void Start () {
-		
+		StartX = Stage.transform.localPosition.x;
 	}
 	
 	// Update is called once per frame
@@ -31,7 +32,7 @@ public class SelectViewBtnMaster : MonoBehaviour {
 
 
 		// StageChangeCnt stays in 0..4, five pages; each step slides Stage 640 local units, so
-		// page 2 sits at -1280 from the start.
+		// page 2 sits at -1280 from the start, even when the tap comes mid-slide.
 		if(StageChangeCnt<4){
 
 			Direction[0].SetActive(true);
@@ -40,7 +41,7 @@ public class SelectViewBtnMaster : MonoBehaviour {
 			StageChangeCnt++;
 
 			Go.to(Stage.transform, 0.2f, new GoTweenConfig()
-			      .localPosition(new Vector3(Stage.transform.localPosition.x-640,Stage.transform.localPosition.y,Stage.transform.localPosition.z),false)
+			      .localPosition(new Vector3(StartX-640*StageChangeCnt,Stage.transform.localPosition.y,Stage.transform.localPosition.z),false)
 			      .onComplete((c)=>
 			            {
 			            }
@@ -70,7 +71,7 @@ public class SelectViewBtnMaster : MonoBehaviour {
 			StageChangeCnt--;
 			
 			Go.to(Stage.transform, 0.2f, new GoTweenConfig()
-			      .localPosition(new Vector3(Stage.transform.localPosition.x+640,Stage.transform.localPosition.y,Stage.transform.localPosition.z),false)
+			      .localPosition(new Vector3(StartX-640*StageChangeCnt,Stage.transform.localPosition.y,Stage.transform.localPosition.z),false)
 			      .onComplete((c)=>
 			            {
 			            }

@@ -197,7 +197,7 @@ public class SoundManager : Singleton<SoundManager>
 	// 指定したBGMを鳴らす
 	public void PlayBGM (string arg_name, bool arg_loop = true) {
 		// すでにセットされていたら何か特別な処理.
-		if (bgm_source.clip.name == arg_name) {
+		if (bgm_source.clip != null && bgm_source.clip.name == arg_name) {
 			return;
 		}
 		
@@ -251,7 +251,7 @@ public class SoundManager : Singleton<SoundManager>
 			}
 			
 			foreach(global::SE se in se_list) {
-				if(se.Clip.name == arg_name) {
+				if(!source.isPlaying && se.Clip.name == arg_name) {
 					source.clip = se.Clip;
 					source.Play();
 					return;

@@ -30,7 +30,7 @@ public class StageManager : MonoBehaviour {
 			PlayerPrefs.SetInt ("MyScore",12);
 		}
 				//ガール全開放に達したら開放
-		if (ItemGetCnt == 10) {
+		if (PlayerPrefs.GetInt("GetItemCnt") == 10) {
 			PlayerPrefs.SetInt("Girl10",1);
 			PlayerPrefs.SetInt("Girl11",1);
 			PlayerPrefs.SetInt("Girl12",1);

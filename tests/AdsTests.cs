@@ -12,6 +12,7 @@ namespace Tests
 				PlayerPrefs.SetInt ("adEnable", adEnable);
 				PlayerPrefs.SetInt ("webviewModeRate", webviewModeRate);
 				PlayerPrefs.SetFloat ("WebDpiRatio", 2);
+				PlayerPrefs.SetFloat ("toolPos", 12.5f);
 				PlayerPrefs.SetInt ("nendRate", 6);
 				PlayerPrefs.SetInt ("imobileRate", 3);
 			});
@@ -31,7 +32,7 @@ namespace Tests
 			Assert.Equal (new Vector3 (320, 960, -5), At ("AdViewTop"));
 			Assert.Equal (new Vector3 (320, 0, -5), At ("BottomBar"));
 			Assert.Contains ("http://ads.example/prison/footer.php?os=android&aid=10052&seanname=play", p.Show ("webViewObject"));
-			Assert.Contains ("margins 510,10,30,850", p.Show ("webViewObjectIcon"));
+			Assert.Contains ("ad visible http://ads.example/prison/icon.php margins 510,10,30,850", p.Show ("webViewObjectIcon"));
 			p.Do ("send BarManager AdOff");
 			Assert.Contains ("ad hidden", p.Show ("webViewObject"));
 			p.Do ("send BarManager AdOn");
@@ -48,7 +49,7 @@ namespace Tests
 			p.NoErrors ();
 
 			p = Stage (2);
-			Assert.Equal (new Vector3 (320, 200, -5), At ("BottomBar"));
+			Assert.Equal (new Vector3 (320, 212.5f, -5), At ("BottomBar"));
 			Assert.Equal (new Vector3 (320, 0, -5), At ("AdViewBottom"));
 			Assert.Contains ("margins 0,860,0,0", p.Show ("webViewObjectBottom"));
 			p.Do ("send BarManager AdOff");
@@ -58,7 +59,7 @@ namespace Tests
 			p = Stage (3);
 			Assert.Equal (new Vector3 (320, 960, -5), At ("AdViewTop"));
 			Assert.Equal (new Vector3 (320, 0, -5), At ("AdViewBottom"));
-			Assert.Equal (new Vector3 (320, 200, -5), At ("BottomBar"));
+			Assert.Equal (new Vector3 (320, 212.5f, -5), At ("BottomBar"));
 			p.Do ("send BarManager AdOff");
 			Assert.Contains ("ad hidden", p.Show ("webViewObject"));
 			Assert.Contains ("ad hidden", p.Show ("webViewObjectBottom"));

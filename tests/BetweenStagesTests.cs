@@ -39,6 +39,13 @@ namespace Tests
 			Assert.Equal ("StageSelect", Application.loadedLevelName);
 		}
 
+		/// <summary>Girls 0 to 9 collected and counted, as a stage's start saves them.</summary>
+		static void TenGirls ()
+		{
+			for (int i = 0; i < 10; i++) PlayerPrefs.SetInt ("Girl" + i, 1);
+			PlayerPrefs.SetInt ("GetItemCnt", 10);
+		}
+
 		[Fact]
 		public void TheResultCountsTheGirlsShowsTheBannerAndPosts ()
 		{
@@ -53,9 +60,9 @@ namespace Tests
 			Assert.Equal ("2", Play.Posts ("/prison/clear_update.php") [0] ["getitemcount"]);
 			p.NoErrors ();
 
-			new Play ("result", () => PlayerPrefs.SetInt ("Girl0", 1), () => GameObject.Find ("ResultManager").GetComponent<ResultManager> ().ItemGetCnt = 10).Do ("wait 0.5").NoErrors ();
+			new Play ("result", TenGirls).Do ("wait 0.5").NoErrors ();
 			Assert.Equal (1, PlayerPrefs.GetInt ("Girl12"));
-			Assert.Equal (16, PlayerPrefs.GetInt ("GetItemCnt"));
+			Assert.Equal (15, PlayerPrefs.GetInt ("GetItemCnt"));
 		}
 
 		[Fact]
@@ -63,6 +70,8 @@ namespace Tests
 		{
 			new Play ("1st", () => { PlayerPrefs.SetInt ("Girl2", 1); PlayerPrefs.SetInt ("Girl9", 1); }).NoErrors ();
 			Assert.Equal (2, PlayerPrefs.GetInt ("GetItemCnt"));
+			new Play ("1st", TenGirls).NoErrors ();
+			Assert.Equal (1, PlayerPrefs.GetInt ("Girl14"));
 		}
 
 		[Fact]

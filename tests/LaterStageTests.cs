@@ -58,6 +58,9 @@ namespace Tests
 			p.Do ("send BtnManager BackBtnOnMouseDown MetronomeUp");
 			Leaves (p, 6);
 			p.NoErrors ();
+
+			p = new Play ("6st").Do ("send Manager UpScreen WindowUp", "send BtnManager BackBtnOnMouseDown WindowUp", "send Manager UpScreen KanshuUp");
+			Assert.Contains ("Item1: inactive", p.Show ("Item1"));
 		}
 
 		[Fact]
@@ -75,6 +78,14 @@ namespace Tests
 			p.Do (Code ("5678"));
 			Assert.Contains ("tenkey_lamp_on", p.Show ("Lamp2"));
 			Leaves (p, 7);
+			p.NoErrors ();
+
+			// A second code of 1034 shares a 1, a 3 and a 4 with the first and has a 0: either order opens.
+			Action secondCode = () => GameObject.Find ("Manager").GetComponent<datsugoku.men7.Manager> ().ClearCheckCnt2 = new[] { 4, 3, 0, 1 };
+			p = new Play ("7st", null, secondCode).Do ("send Door DoorMove").Do (Code ("1034"));
+			Assert.Contains ("tenkey_lamp_on", p.Show ("Lamp2"));
+			p = new Play ("7st", null, secondCode).Do ("send Door DoorMove").Do (Code ("1234")).Do ("wait 0.5").Do (Code ("1034"));
+			Assert.Contains ("tenkey_lamp_on", p.Show ("Lamp2"));
 			p.NoErrors ();
 		}
 

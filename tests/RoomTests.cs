@@ -108,7 +108,7 @@ namespace Tests
 			Assert.Equal (20, GameObject.Find ("Lever").transform.localEulerAngles.z, 1);
 			Assert.Contains ("collider off", p.Show ("Lever"));
 			Assert.True (GameObject.Find ("Water").GetComponent<tk2dSprite> ().color.a > 0.4f);
-			p.Do ("wait 3.1");
+			p.Do ("wait 4.1");
 			Assert.Contains ("collider on", p.Show ("Lever"));
 			p.Do ("send BtnManager ToiletCover");
 			Assert.Contains ("main_toilet_open", p.Show ("ToiletCover"));
@@ -178,10 +178,17 @@ namespace Tests
 			first.StopAllSE ();
 			first.PlaySE (5);
 			Assert.Contains ("se_5", p.Log.ToString ());
+			first.PlaySE ("se_2");
+			first.PlaySE ("se_5");
+			Assert.Single (p.Log.ToString ().Split ('\n'), l => l.Trim () == "[sound] se_5");
 			p.Do ("send MenuBtn SelectBtnGo", "wait 1.1");
 			Assert.Same (first, Singleton<SoundManager>.Instance);
 			Assert.Single (Host.Objects.Where (o => o.GetComponent<SoundManager> () != null));
 			p.NoErrors ();
+
+			p = new Play ("Title");
+			Singleton<SoundManager>.Instance.PlayBGM ("bgm_main");
+			Assert.Contains ("[sound] bgm_main", p.Log.ToString ());
 		}
 	}
 }

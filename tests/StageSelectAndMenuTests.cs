@@ -35,7 +35,8 @@ namespace Tests
 		[Fact]
 		public void PagesSlideWithinFiveAndTheArrowsHideAtTheEnds ()
 		{
-			Play p = Select (0);
+			Play p = Select (0).Do ("send SelectViewBtnMaster NextView", "wait 0.1", "send SelectViewBtnMaster NextView", "wait 0.3");
+			Assert.Contains ("(-1280.0, 0.0, 0.0)", p.Show ("Stage"));
 			for (int i = 0; i < 5; i++) p.Do ("send SelectViewBtnMaster NextView", "wait 0.3");
 			Assert.Contains ("(-2560.0, 0.0, 0.0)", p.Show ("Stage"));
 			Assert.Contains ("inactive", p.Show ("NextArrow"));

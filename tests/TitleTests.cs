@@ -21,6 +21,7 @@ namespace Tests
 			Assert.Equal ("com.example.other", PlayerPrefs.GetString ("actadPackage"));
 			Assert.Equal ("103", PlayerPrefs.GetString ("version"));
 			Play.Settings (wallmode: "0");
+			PlayerPrefs.SetString ("getSettingXmlTime", System.DateTime.Now.AddMinutes (-2).ToString ());
 			p.Do ("pause");
 			Assert.Equal (0, PlayerPrefs.GetInt ("WallMode"));
 			p.NoErrors ();

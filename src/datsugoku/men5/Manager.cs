@@ -130,6 +130,8 @@ namespace datsugoku.men5
 				Item[2].SetActive(true);
 				Toiletflg = true;//見つけたら再度見つからないフラグ
 			}
+			// The lever comes back once the 2 s fade-out is over.
+			yield return new WaitForSeconds( 1f );
 			
 			leverSprite.transform.localEulerAngles = new Vector3( 0f, 0f, 0f );	//起こした向きに戻す
 			leverSprite.collider.enabled = true;								//bool値がtrueだったらボタンを押せる
@@ -461,7 +463,7 @@ namespace datsugoku.men5
 			SoundManager.Instance.StopAllSE();
 			SoundManager.Instance.PlaySE(0);
 
-			if ( BackBtnName != "MemoLUp" || BackBtnName != "MemoRUp" || BackBtnName != "MemoSetUp" ) {
+			if ( BackBtnName != "MemoLUp" && BackBtnName != "MemoRUp" && BackBtnName != "MemoSetUp" ) {
 				BtnManager.SendMessage( "ScaleUpStat", true );
 			}
 

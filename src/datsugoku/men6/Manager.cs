@@ -569,7 +569,6 @@ namespace datsugoku.men6
 
 			if (BackBtnName == "WindowUp") 
 			{
-				NewsPaperflg = true;
 				if ( Planeflg )
 				{
 					// Stops the plane loop and any other coroutine on this manager.

@@ -153,21 +153,24 @@ namespace datsugoku.men7
 			{
 				if (CheckCnt == BtnSize)
 				{
+					GoCnt1 = 0;
+					GoCnt2 = 0;
 					for (var i = 0; i < CheckCnt; i++)
 					{
 						// NumberCnt holds the newest digit at index 0, so both code arrays must be
 						// stored in reverse entry order: entering 1,2,3,4 gives NumberCnt 4,3,2,1.
+						// A digit is counted for each code it matches.
 						if (NumberCnt[i] == ClearCheckCnt1[i])
 						{
 							GoCnt1++;	//	正解数
 							Debug.Log(GoCnt1);
 						}
-						else if (NumberCnt[i] == ClearCheckCnt2[i])
+						if (NumberCnt[i] == ClearCheckCnt2[i])
 						{
 							GoCnt2++;	//	正解数
 							Debug.Log(GoCnt2);
 						}
-						else
+						else if (NumberCnt[i] != ClearCheckCnt1[i])
 						{
 							BtnManager.SendMessage("Error");
 

@@ -211,8 +211,8 @@ namespace datsugoku.men8
 					}
 					else
 					{
-						// For shorter entries, a digit may match either array at that position.
-						if (NumberCnt[i] == ClearCheckCnt[i] || NumberCnt[i] == ClearCheckCnt1[i])
+						// Shorter entries are checked against the unpadded form.
+						if (NumberCnt[i] == ClearCheckCnt[i])
 						{
 							GoCnt++;    // 正解数
 						}

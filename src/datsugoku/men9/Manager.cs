@@ -205,12 +205,12 @@ namespace datsugoku.men9
 		}
 
 		private void coin_up () {
-			// Each call toggles the coin; the screws can be tapped only while it is selected and
-			// before all four are out.
+			// Each call toggles the coin; the screws still shown can be tapped only while it is
+			// selected and before all four are out.
 			CoinUseFlag = !CoinUseFlag;
 			if (CoinUseFlag && !ScrewFinFlag) {
 				foreach (var Screw in Screws) {
-					Screw.collider.enabled = true;
+					Screw.collider.enabled = Screw.renderer.enabled;
 				}
 			} else {
 				foreach (var Screw in Screws) {
@@ -252,7 +252,7 @@ namespace datsugoku.men9
 			// tapped twice during its animation.
 			Screws [ScrewNum - 1].collider.enabled = false;
 			Go.to(Screws [ScrewNum - 1].transform, 0.6f, new GoTweenConfig ()
-			      .rotation (new Vector3 (0f, 0f, Screws [ScrewNum - 1].transform.rotation.z + 180.0f), false)
+			      .rotation (new Vector3 (0f, 0f, Screws [ScrewNum - 1].transform.eulerAngles.z + 180.0f), false)
 			          .setIterations(4)
 			              .onComplete( c=> {
 								tk2dSprite screwSprite = Screws[ScrewNum -  1].GetComponent<tk2dSprite> ();
@@ -280,10 +280,10 @@ namespace datsugoku.men9
 				// aTime rises at half the frame time, so a sec of 0.5 takes about 1 second of real
 				// time.
 				aTime += Time.deltaTime / 2.0f;
-				sprite.color = new Color( sprite.color.r, sprite.color.g, sprite.color.b, 1.0f - aTime );
-				sprite.renderer.enabled = false;
+				sprite.color = new Color( sprite.color.r, sprite.color.g, sprite.color.b, 1.0f - aTime / sec );
 				yield return 0;
 			}
+			sprite.renderer.enabled = false;
 			if ( cb != null ) {
 				cb();
 			}

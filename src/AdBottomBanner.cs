@@ -59,10 +59,10 @@ public class AdBottomBanner : MonoBehaviour
 					Debug.Log(string.Format("CallFromJS[{0}]", msg));
 				});
 			webViewObjectBottom.LoadURLWithData(UrlFooter);
-			webViewObjectBottom.SetMargins((int)0,
+			webViewObjectBottom.SetMargins(0,
 			                             (int)(Screen.height - AdView_Sprite.GetUntrimmedBounds().size.y),
-			                             (int)0,
-			                             (int)0);
+			                             0,
+			                             0);
 
 		}
 		#endif

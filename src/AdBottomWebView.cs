@@ -65,8 +65,8 @@ public class AdBottomWebView : MonoBehaviour
 			webViewObject.SetVisibility(true);
 			
 			webViewObject.SetMargins((int) Camera.main.WorldToScreenPoint (new Vector3(renderer.bounds.min.x, 0, 0)).x,
-			                         (int)Screen.height - (int) Camera.main.WorldToScreenPoint(new Vector3 (0, renderer.bounds.max.y, 0)).y,
-			                         (int)Screen.width - (int) Camera.main.WorldToScreenPoint(new Vector3 (renderer.bounds.max.x, 0, 0)).x,
+			                         Screen.height - (int) Camera.main.WorldToScreenPoint(new Vector3 (0, renderer.bounds.max.y, 0)).y,
+			                         Screen.width - (int) Camera.main.WorldToScreenPoint(new Vector3 (renderer.bounds.max.x, 0, 0)).x,
 			                         (int)Camera.main.WorldToScreenPoint(new Vector3 (0, renderer.bounds.min.y, 0)).y
 			                         );
 		}

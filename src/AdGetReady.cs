@@ -84,8 +84,8 @@ public class AdGetReady : MonoBehaviour
 			float xdpi = metrics.Get<float>("xdpi");
 			float ydpi = metrics.Get<float>("ydpi");
 
-			float widthInch = (float)width / xdpi;
-			float heightInch = (float)height / ydpi;
+			float widthInch = width / xdpi;
+			float heightInch = height / ydpi;
 
 			// A 1080x1920 screen at 480 dpi in both axes is 2.25 by 4 inches, about 4.6 inches
 			// across, so it is stored as Mobile.

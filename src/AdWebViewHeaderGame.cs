@@ -25,8 +25,8 @@ public class AdWebViewHeaderGame : MonoBehaviour
 		// over this sprite. A top edge at screen y 1800 on a 1920 screen gives a top margin of
 		// 120.
 		webViewObjectHeaderGame.SetMargins((int) Camera.main.WorldToScreenPoint (new Vector3(renderer.bounds.min.x, 0, 0)).x,
-		                         (int)Screen.height - (int) Camera.main.WorldToScreenPoint(new Vector3 (0, renderer.bounds.max.y, 0)).y,
-		                         (int)Screen.width - (int) Camera.main.WorldToScreenPoint(new Vector3 (renderer.bounds.max.x, 0, 0)).x,
+		                         Screen.height - (int) Camera.main.WorldToScreenPoint(new Vector3 (0, renderer.bounds.max.y, 0)).y,
+		                         Screen.width - (int) Camera.main.WorldToScreenPoint(new Vector3 (renderer.bounds.max.x, 0, 0)).x,
 		                         (int) Camera.main.WorldToScreenPoint (new Vector3(0, renderer.bounds.min.y, 0)).y);
 	}
 }

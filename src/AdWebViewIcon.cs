@@ -41,8 +41,8 @@ public class AdWebViewIcon : MonoBehaviour
 				float magnificationX = (this.GetComponent<Renderer> ().bounds.max.x - this.GetComponent<Renderer> ().bounds.min.x) * 0.19f;
 				float magnificationY = (this.GetComponent<Renderer> ().bounds.max.y - this.GetComponent<Renderer> ().bounds.min.y) * 0.19f;
 				webViewObjectIcon.SetMargins ((int)Camera.main.WorldToScreenPoint (new Vector3 (WebIconBase.renderer.bounds.min.x, 0, 0)).x,
-				                              (int)Screen.height - (int)Camera.main.WorldToScreenPoint (new Vector3 (0, WebIconBase.renderer.bounds.max.y, 0)).y,
-				                              (int)Screen.width - (int)Camera.main.WorldToScreenPoint (new Vector3 (WebIconBase.renderer.bounds.max.x, 0, 0)).x,
+				                              Screen.height - (int)Camera.main.WorldToScreenPoint (new Vector3 (0, WebIconBase.renderer.bounds.max.y, 0)).y,
+				                              Screen.width - (int)Camera.main.WorldToScreenPoint (new Vector3 (WebIconBase.renderer.bounds.max.x, 0, 0)).x,
 				                              (int)Camera.main.WorldToScreenPoint (new Vector3 (0, WebIconBase.renderer.bounds.min.y, 0)).y);
 				webViewObjectIcon.LoadURLWithData (UrlIcon);
 				webViewObjectIcon.SetVisibility (true);

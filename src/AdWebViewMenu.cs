@@ -98,7 +98,7 @@ if(HintWebMode == false){
 
 			// new instance of the WebViewObject
 			webViewObjectMenu = (new GameObject("webViewObjectMenu")).AddComponent<WebViewObject>();
-			       boxCollider = ((Collider)((GameObject)webViewObjectMenu.gameObject).AddComponent (typeof(BoxCollider))) as BoxCollider;
+			       boxCollider = webViewObjectMenu.gameObject.AddComponent (typeof(BoxCollider)) as BoxCollider;
 			       boxCollider.size = new Vector3(3000, 3000, 1);  // 当り判定調整
    	           boxCollider.transform.position = new Vector3(330,403,-400);  // 当り判定調整
 

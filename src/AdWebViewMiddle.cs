@@ -39,11 +39,11 @@ public class AdWebViewMiddle : MonoBehaviour
 		webViewObjectMiddle.SetVisibility(true);
 		// The bounds are read after the new scale is set, so the margins follow the widened
 		// sprite.
-		int Marginust = (int)Screen.height - (int) Camera.main.WorldToScreenPoint(new Vector3 (0, renderer.bounds.max.y, 0)).y;
+		int Marginust = Screen.height - (int) Camera.main.WorldToScreenPoint(new Vector3 (0, renderer.bounds.max.y, 0)).y;
 		Debug.Log("dev_" + Camera.main.WorldToScreenPoint(new Vector3 (0, renderer.bounds.max.y, 0)).y);
 		webViewObjectMiddle.SetMargins ((int) Camera.main.WorldToScreenPoint (new Vector3(renderer.bounds.min.x, 0, 0)).x,
 										Marginust,
-		                                (int)Screen.width - (int) Camera.main.WorldToScreenPoint(new Vector3 (renderer.bounds.max.x, 0, 0)).x,
+		                                Screen.width - (int) Camera.main.WorldToScreenPoint(new Vector3 (renderer.bounds.max.x, 0, 0)).x,
 		                                (int) Camera.main.WorldToScreenPoint (new Vector3(0, renderer.bounds.min.y - (int)(Bannerbase.GetUntrimmedBounds().size.y * 0.6f), 0)).y
 		);
 

@@ -99,7 +99,7 @@ public class BtnManager : MonoBehaviour
 				ItemSelectMode = 0;
 				// The room always starts on the Left view (0). StagetState mirrors the static
 				// state so the switches below can read it.
-				Constans.Stage.SetStageState ((int)Constans.Stage.Left);
+				Constans.Stage.SetStageState (Constans.Stage.Left);
 				StagetState = Constans.Stage.GetStageState ();
 
                 nendadicon = GameObject.Find("AdNendIcon").GetComponent<NendAdIcon>();
@@ -116,7 +116,7 @@ public class BtnManager : MonoBehaviour
 
                 // The back buttons are sorted by name so the order is the same each run. Every one
                 // is moved to (228, 382), keeping its own z.
-                foreach (GameObject t in backbtnObj.Cast<GameObject>().OrderBy(t => t.name))
+                foreach (GameObject t in backbtnObj.OrderBy(t => t.name))
                 {
                     backbtn.Add(t);
                 }

@@ -16,7 +16,7 @@ public class BGM {
 
 	public AudioClip Clip {
 		get {
-			return (clip != null) ? clip : null;
+			return clip;
 
 		}
 	}
@@ -43,7 +43,7 @@ public class SE {
 	
 	public AudioClip Clip{
 		get {
-			return (clip != null) ? clip : null;
+			return clip;
 			
 		}
 	}

@@ -269,7 +269,7 @@ namespace datsugoku.men2
 			{
 				
 				
-				if(UpScreenName == stage_gimmic_obj[i].name.ToString()){
+				if(UpScreenName == stage_gimmic_obj[i].name){
 					
 					// Close-ups are moved to the first stage slot at z = -70; the original
 					// position saved in Start is what BackBtnOnMouseDown restores.
@@ -308,7 +308,7 @@ namespace datsugoku.men2
 			{
 				
 				
-				if(BackBtnName == stage_gimmic_obj[i].name.ToString()){
+				if(BackBtnName == stage_gimmic_obj[i].name){
 					
 					stage_gimmic_obj[i].transform.position = gimmic_pos[i];
 					break;

@@ -164,7 +164,7 @@ namespace datsugoku.men3
 			if(!Hintflg){
 				for(int i = 0; i < stage_gimmic_obj.Length; i++){	
 					
-					BackBtnOnMouseDown(stage_gimmic_obj[i].name.ToString());
+					BackBtnOnMouseDown(stage_gimmic_obj[i].name);
 				}
 				BackBtnOnMouseDown("KeyLock");
 				
@@ -438,7 +438,7 @@ namespace datsugoku.men3
 			{
 				
 				
-				if(UpScreenName == stage_gimmic_obj[i].name.ToString()){
+				if(UpScreenName == stage_gimmic_obj[i].name){
 					
 					stage_gimmic_obj[i].transform.position = new Vector3(StagePos[0].x, StagePos[0].y, -70);
 					break;
@@ -477,7 +477,7 @@ namespace datsugoku.men3
 			{
 				
 				
-				if(BackBtnName == stage_gimmic_obj[i].name.ToString()){
+				if(BackBtnName == stage_gimmic_obj[i].name){
 					
 					stage_gimmic_obj[i].transform.position = gimmic_pos[i];
 					break;

@@ -172,7 +172,7 @@ namespace datsugoku.men4
 			if(!Memoflg){
 				for(int i = 0; i < stage_gimmic_obj.Length; i++){	
 				
-					BackBtnOnMouseDown(stage_gimmic_obj[i].name.ToString());
+					BackBtnOnMouseDown(stage_gimmic_obj[i].name);
 				}
 				BackBtnOnMouseDown("KeyLock");
 				
@@ -381,7 +381,7 @@ namespace datsugoku.men4
 			{
 				
 				
-				if(UpScreenName == stage_gimmic_obj[i].name.ToString()){
+				if(UpScreenName == stage_gimmic_obj[i].name){
 					
 					stage_gimmic_obj[i].transform.position = new Vector3(StagePos[0].x, StagePos[0].y, -70);
 					break;
@@ -420,7 +420,7 @@ namespace datsugoku.men4
 			{
 				
 				
-				if(BackBtnName == stage_gimmic_obj[i].name.ToString()){
+				if(BackBtnName == stage_gimmic_obj[i].name){
 					
 					stage_gimmic_obj[i].transform.position = gimmic_pos[i];
 					break;

@@ -157,14 +157,14 @@ namespace datsugoku.men8
                 // Powers of ten up to 10^7 print as plain integers, so this parse works for codes
                 // of up to 8 digits; an 8-digit date also fits in an int.
                 int j = int.Parse(j1.ToString());
-                int n = int.Parse(t1.ToString());
+                int n = int.Parse(t1);
                 ClearCheckCnt[i] = n/j%10;
             }
 			for (int i = 0; i < t2Length; i++)
             {	//10のべき乗数算出
                 double j1 = System.Math.Pow(10,i);
                 int j = int.Parse(j1.ToString());
-                int n = int.Parse(t2.ToString());
+                int n = int.Parse(t2);
                 ClearCheckCnt1[i] = n/j%10;
             }
 		}

@@ -39,10 +39,10 @@ public class AdWebViewMiddle : MonoBehaviour
 		webViewObjectMiddle.SetVisibility(true);
 		// The bounds are read after the new scale is set, so the margins follow the widened
 		// sprite.
-		int Marginust = Screen.height - (int) Camera.main.WorldToScreenPoint(new Vector3 (0, renderer.bounds.max.y, 0)).y;
+		int MarginTop = Screen.height - (int) Camera.main.WorldToScreenPoint(new Vector3 (0, renderer.bounds.max.y, 0)).y;
 		Debug.Log("dev_" + Camera.main.WorldToScreenPoint(new Vector3 (0, renderer.bounds.max.y, 0)).y);
 		webViewObjectMiddle.SetMargins ((int) Camera.main.WorldToScreenPoint (new Vector3(renderer.bounds.min.x, 0, 0)).x,
-										Marginust,
+										MarginTop,
 		                                Screen.width - (int) Camera.main.WorldToScreenPoint(new Vector3 (renderer.bounds.max.x, 0, 0)).x,
 		                                (int) Camera.main.WorldToScreenPoint (new Vector3(0, renderer.bounds.min.y - (int)(Bannerbase.GetUntrimmedBounds().size.y * 0.6f), 0)).y
 		);

@@ -59,10 +59,10 @@ public class BarManager : MonoBehaviour {
 		
 	void AdGo()
 	{
-			tk2dSprite AdViewBottom_size = AdViewBottom.GetComponent<tk2dSprite>();
+			tk2dSprite AdViewBottomSprite = AdViewBottom.GetComponent<tk2dSprite>();
 			// The sprite height times WebDpiRatio is treated as screen pixels. For example, a
 			// height of 50 with a ratio of 2 gives 100 px above the bottom edge.
-			BottomPos_y = Camera.main.ScreenToWorldPoint( new Vector3( Screen.width*0.5f , AdViewBottom_size.GetUntrimmedBounds().size.y * PlayerPrefs.GetFloat("WebDpiRatio"), 0 ) ).y;
+			BottomPos_y = Camera.main.ScreenToWorldPoint( new Vector3( Screen.width*0.5f , AdViewBottomSprite.GetUntrimmedBounds().size.y * PlayerPrefs.GetFloat("WebDpiRatio"), 0 ) ).y;
 
 			Debug.Log ("adEnable" + PlayerPrefs.GetInt("adEnable"));
 			

@@ -526,16 +526,16 @@ public class BtnManager : MonoBehaviour
 
 		private void MoveBtnAlphaColliderChange (int BtnNum ,bool ColliderFlag)
 		{
-				float hoge = 1;
+				float alpha = 1;
 
 				if (ColliderFlag == false) {
-						hoge = 0.3f;
+						alpha = 0.3f;
 				}
 
 				Btn [BtnNum].collider.enabled = ColliderFlag;
 				// The RGB comes from Btn[0] for every button. A disabled button is drawn at alpha
 				// 0.3 and an enabled one at 1.
-				Btn [BtnNum].color = new Color (Btn [0].color.r, Btn [0].color.g, Btn [0].color.b, hoge);
+				Btn [BtnNum].color = new Color (Btn [0].color.r, Btn [0].color.g, Btn [0].color.b, alpha);
 		}
 
 		private void MoveBtnDirChange (bool ColliderFlag)

@@ -45,31 +45,31 @@ public class ItemManager : MonoBehaviour
 	void UseItemViewDisable (string UseItemName)
 	{
 		bool next = false;
-		for (int Array = 0; Array < UseItemSprite.Length; Array ++) {
-			if(UseItemName == SpriteName [Array])
+		for (int i = 0; i < UseItemSprite.Length; i ++) {
+			if(UseItemName == SpriteName [i])
 			{
-			SpriteName [Array] = string.Empty;
-			UseItemSprite [Array].renderer.enabled = false;
-			UseItemSprite [Array].collider.enabled = false;
-			UseItemSprite [Array].scale = Vector3.one;
-			BtnManager.SendMessage("UseItemFrame",Array + 1);
+			SpriteName [i] = string.Empty;
+			UseItemSprite [i].renderer.enabled = false;
+			UseItemSprite [i].collider.enabled = false;
+			UseItemSprite [i].scale = Vector3.one;
+			BtnManager.SendMessage("UseItemFrame",i + 1);
 			}
 
 			//アイテム交換Empty判定
-			if(!UseItemSprite [Array].renderer.enabled && !next)
+			if(!UseItemSprite [i].renderer.enabled && !next)
 			{
 				next = true;
-				ItemEmpty = Array;
+				ItemEmpty = i;
 			}
 		}
 	}
 	//枠を消す
 	void UseItemFrameDisable(string UseItemName)
 	{
-		for (int Array = 0; Array < UseItemSprite.Length; Array ++) {
-			if(SpriteName [Array] == UseItemName)
+		for (int i = 0; i < UseItemSprite.Length; i ++) {
+			if(SpriteName [i] == UseItemName)
 			{
-				BtnManager.SendMessage("UseItemFrame",Array + 1);
+				BtnManager.SendMessage("UseItemFrame",i + 1);
 			}
 		}
 	}
@@ -101,8 +101,8 @@ public class ItemManager : MonoBehaviour
 			UseItemSprite [ItemEmpty].scale = new Vector3 (ScaleRatio,ScaleRatio,1.0f);
 		}
 		ItemEmpty = 0;
-		for (int Array = 0; Array < UseItemSprite.Length; Array ++) {
-			if(UseItemSprite [Array].renderer.enabled)
+		for (int i = 0; i < UseItemSprite.Length; i ++) {
+			if(UseItemSprite [i].renderer.enabled)
 			{
 				ItemEmpty ++;
 			}

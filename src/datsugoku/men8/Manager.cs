@@ -118,26 +118,26 @@ namespace datsugoku.men8
 			// zero-padded month and day.
 			System.DateTime d1 = System.DateTime.Now;
 			int DateTimeYear = d1.Year;
-			string DateTimeYear1 = System.DateTime.Now.Year.ToString();
-			int i1 = d1.Month;
-			string i2 = System.DateTime.Now.Month.ToString();
-			string i21 = System.DateTime.Now.Month.ToString();
-			if(i21.Length == 1)
+			string DateTimeYearText = System.DateTime.Now.Year.ToString();
+			int month = d1.Month;
+			string monthText = System.DateTime.Now.Month.ToString();
+			string monthPadded = System.DateTime.Now.Month.ToString();
+			if(monthPadded.Length == 1)
 			{
-				i21 = "0" + System.DateTime.Now.Month.ToString();
+				monthPadded = "0" + System.DateTime.Now.Month.ToString();
 			}
-			int i3 = d1.Day;
-			string i4 = System.DateTime.Now.Day.ToString();
-			string i41 = System.DateTime.Now.Day.ToString();
-			if(i41.Length == 1)
+			int day = d1.Day;
+			string dayText = System.DateTime.Now.Day.ToString();
+			string dayPadded = System.DateTime.Now.Day.ToString();
+			if(dayPadded.Length == 1)
 			{
-				i41 = "0" + System.DateTime.Now.Day.ToString();
+				dayPadded = "0" + System.DateTime.Now.Day.ToString();
 			}
 
 			// For month 3 and day 5, t1 is the year followed by "35" (6 digits) and t2 is the year
 			// followed by "0305" (8 digits).
-			string t1 = DateTimeYear1 + i2 + i4;
-			string t2 = DateTimeYear1 + i21 + i41;
+			string t1 = DateTimeYearText + monthText + dayText;
+			string t2 = DateTimeYearText + monthPadded + dayPadded;
 			Debug.Log(t1);
 
 			int t1Length = int.Parse(t1.Length.ToString());

@@ -438,23 +438,23 @@ public class BtnManager : MonoBehaviour
 						int PrevTempStagePos = Constans.Stage.GetStageState ();
 
 						switch (StagetState) {
-						case 0:
-								Constans.Stage.SetStageState (1);
+						case Constans.Stage.Left:
+								Constans.Stage.SetStageState (Constans.Stage.Right);
 								Btn [0].gameObject.SetActive (false);
 								Btn [1].gameObject.SetActive (true);
 								break;
-						case 1:
-								Constans.Stage.SetStageState (0);
+						case Constans.Stage.Right:
+								Constans.Stage.SetStageState (Constans.Stage.Left);
 								Btn [0].gameObject.SetActive (true);
 								Btn [1].gameObject.SetActive (false);
 								break;
-						case 2:
-								Constans.Stage.SetStageState (3);
+						case Constans.Stage.UpLeft:
+								Constans.Stage.SetStageState (Constans.Stage.UpRight);
 								Btn [0].gameObject.SetActive (false);
 								Btn [1].gameObject.SetActive (true);
 								break;
-						case 3:
-								Constans.Stage.SetStageState (2);
+						case Constans.Stage.UpRight:
+								Constans.Stage.SetStageState (Constans.Stage.UpLeft);
 								Btn [0].gameObject.SetActive (true);
 								Btn [1].gameObject.SetActive (false);
 								break;
@@ -480,23 +480,23 @@ public class BtnManager : MonoBehaviour
 						int PrevTempStagePos = Constans.Stage.GetStageState ();
 
 						switch (StagetState) {
-						case 0:
-								Constans.Stage.SetStageState (2);
+						case Constans.Stage.Left:
+								Constans.Stage.SetStageState (Constans.Stage.UpLeft);
 								Btn [2].gameObject.SetActive (false);
 								Btn [3].gameObject.SetActive (true);
 								break;
-						case 1:
-								Constans.Stage.SetStageState (3);
+						case Constans.Stage.Right:
+								Constans.Stage.SetStageState (Constans.Stage.UpRight);
 								Btn [2].gameObject.SetActive (false);
 								Btn [3].gameObject.SetActive (true);
 								break;
-						case 2:
-								Constans.Stage.SetStageState (0);
+						case Constans.Stage.UpLeft:
+								Constans.Stage.SetStageState (Constans.Stage.Left);
 								Btn [2].gameObject.SetActive (true);
 								Btn [3].gameObject.SetActive (false);
 								break;
-						case 3:
-								Constans.Stage.SetStageState (1);
+						case Constans.Stage.UpRight:
+								Constans.Stage.SetStageState (Constans.Stage.Right);
 								Btn [2].gameObject.SetActive (true);
 								Btn [3].gameObject.SetActive (false);
 								break;

@@ -27,7 +27,7 @@ public class LoadXml : MonoBehaviour {
 	}
 	void LoadingXml () {
 		// force set versionOS
-		PlayerPrefs.SetString("version", "103");
+		PlayerPrefs.SetString("version", Constans.APPLI.VERSION);
 		Debug.Log("LoadXml:"+ XMLFilePath);
 		Debug.Log("LoadXml:before_15min="+System.DateTime.Now.AddMinutes(updateRag).ToString());
 		// DateTime.Parse reads the stored time in the device culture, matching the culture

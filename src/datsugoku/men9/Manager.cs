@@ -12,7 +12,7 @@ namespace datsugoku.men9
 		/// <summary>
 		/// 脱出確認
 		/// </summary>
-		private const int ClearFlag = 0xa4;
+		private const int ClearFlag = 164;
 		
 		
 		

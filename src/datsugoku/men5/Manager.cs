@@ -268,7 +268,7 @@ namespace datsugoku.men5
 					else
 					{
 						//間違い数値  0に戻す
-						for( int t=0; t <= CheckCnt-1+1; t++ )
+						for( int t=0; t <= CheckCnt; t++ )
 						{
 							NumberCnt[t] = 0;
 						}
